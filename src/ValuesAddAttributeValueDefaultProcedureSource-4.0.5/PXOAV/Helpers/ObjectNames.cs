@@ -1,0 +1,10 @@
+namespace PuntoExe.Patterns.PXOAV.Helpers
+{
+    public class ObjectNames
+    {
+        public static string ProcedureFullName(ProcedureElement element)
+        {
+            return element.Name;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+namespace PuntoExe.Patterns.PXOAV
+{
+    using System.Collections.Generic;
+    using Artech.Genexus.Common.Objects;
+    using Artech.Packages.Patterns.Objects;
+
+    public class PXOAVInstance
+    {
+        private Dictionary<PatternInstanceElement, object> m_Elements = new Dictionary<PatternInstanceElement, object>();
+
+        public ValuesElement Values { get; private set; }
+
+        public static PXOAVInstance Load(PatternInstance instance)
+        {
+            PXOAVInstance oAVInstance = new PXOAVInstance();
+            PatternInstanceElement values = instance.RootElement;
+            oAVInstance.Values = new ValuesElement((Transaction)values.Attributes["ParentTransaction"]);
+            foreach (PatternInstanceElement child in values.Children)
+            {
+                if (child.Type == "Procedure")
+                {
+                    oAVInstance.m_Elements[child] = new ProcedureElement((string)child.Attributes["Name"]);
+                }
+            }
+
+            return oAVInstance;
+        }
+
+        public T GetElement<T>(PatternInstanceElement element)
+        {
+            return (T)m_Elements[element];
+        }
+    }
+
+    public class ValuesElement
+    {
+        public ValuesElement(Transaction parentTransaction)
+        {
+            ParentTransaction = parentTransaction;
+        }
+
+        public Transaction ParentTransaction { get; }
+    }
+
+    public class ProcedureElement
+    {
+        public ProcedureElement(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+    }
+}
