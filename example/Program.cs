@@ -25,7 +25,13 @@ namespace Example
             product.KeyAttributes.Add("ProductId");
 
             PatternInstanceElement procedure = new PatternInstanceElement { Type = "Procedure" };
-            procedure.Attributes["Name"] = "ProductAddAttributeValue";
+            procedure.Attributes["Name"] = "ProductAddAttributeValueDefault";
+            foreach (string type in new[] { "AddAttributeValue", "AddAttributeString" })
+            {
+                PatternInstanceElement called = new PatternInstanceElement { Type = type };
+                called.Attributes["Name"] = "Product" + type;
+                procedure.Children.Add(called);
+            }
             PatternInstanceElement values = new PatternInstanceElement { Type = "Values" };
             values.Attributes["ParentTransaction"] = product;
             values.Children.Add(procedure);

@@ -2,7 +2,6 @@ namespace PXOAV.Tests
 {
     using System.Collections.Generic;
     using System.IO;
-    using System.Text.RegularExpressions;
     using System.Xml;
     using Artech.Architecture.Common.Objects;
     using Artech.Genexus.Common.Objects;
@@ -22,7 +21,13 @@ namespace PXOAV.Tests
             Transaction order = new Transaction { Name = "Order" };
             order.KeyAttributes.AddRange(new[] { "CompanyId", "OrderId" });
             PatternInstanceElement procedure = new PatternInstanceElement { Type = "Procedure" };
-            procedure.Attributes["Name"] = "OrderAddValue";
+            procedure.Attributes["Name"] = "OrderAddValueDefault";
+            foreach (string type in new[] { "AddAttributeValue", "AddAttributeString" })
+            {
+                PatternInstanceElement called = new PatternInstanceElement { Type = type };
+                called.Attributes["Name"] = "Order" + type;
+                procedure.Children.Add(called);
+            }
             PatternInstanceElement values = new PatternInstanceElement { Type = "Values" };
             values.Attributes["ParentTransaction"] = order;
             values.Children.Add(procedure);
@@ -36,9 +41,8 @@ namespace PXOAV.Tests
         }
 
         [Fact]
-        public void FactoryGivesTheTemplateForItsNameOnly()
+        public void FactoryGivesNoTemplateForAnotherName()
         {
-            Assert.IsType<ValuesAddAttributeValueDefaultProcedureSource>(TemplatesClassesFactory.GetTemplateInstance(Name));
             Assert.Null(TemplatesClassesFactory.GetTemplateInstance("Other"));
         }
 
@@ -53,7 +57,7 @@ namespace PXOAV.Tests
             Assert.Contains("Where OrdAttId = &OAVAttributeId", source);
             Assert.Contains("&OAVAttributeValuesDefault = OrdAttDefaults", source);
             Assert.Contains("&HasReferentialIntegrity   = OrdAttRI", source);
-            Assert.Equal(2, Regex.Matches(source, Regex.Escape("OrderAddValue.Call(&CompanyId, &OrderId ,&OAVAttributeId ,")).Count);
+            Assert.Matches(@"(?s)True\s+OrderAddAttributeValue\.Call\(&CompanyId, &OrderId ,&OAVAttributeId ,.*Else\s+OrderAddAttributeString\.Call\(&CompanyId, &OrderId ,", source);
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace PuntoExe.Patterns.PXOAV
             {
                 if (child.Type == "Procedure")
                 {
-                    oAVInstance.m_Elements[child] = new ProcedureElement((string)child.Attributes["Name"]);
+                    oAVInstance.m_Elements[child] = new ProcedureElement(child);
                 }
             }
 
@@ -44,11 +44,17 @@ namespace PuntoExe.Patterns.PXOAV
 
     public class ProcedureElement
     {
-        public ProcedureElement(string name)
+        public ProcedureElement(PatternInstanceElement element)
         {
-            Name = name;
+            Name = (string)element.Attributes["Name"];
+            foreach (PatternInstanceElement child in element.Children)
+            {
+                ChildrenElements[child.Type] = new ProcedureElement(child);
+            }
         }
 
         public string Name { get; }
+
+        public Dictionary<string, ProcedureElement> ChildrenElements { get; } = new Dictionary<string, ProcedureElement>();
     }
 }

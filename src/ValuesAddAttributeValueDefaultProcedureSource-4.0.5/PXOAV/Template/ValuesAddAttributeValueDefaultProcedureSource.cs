@@ -200,7 +200,7 @@ namespace Artech.TemplateEngine
 If .NOT. null(&OAVAttributeValuesDefault)
 	If &HasReferentialIntegrity = Boolean.True
 		");
-            Write(writer, ObjectNames.ProcedureFullName(element));
+            Write(writer, ObjectNames.ProcedureFullName(element.ChildrenElements["AddAttributeValue"]));
             Write(writer, ".Call(");
             Write(writer, GlobalOAV.ParmTrnKeysAsVariables(attributeSourceTable));
             Write(writer, " ");
@@ -208,7 +208,7 @@ If .NOT. null(&OAVAttributeValuesDefault)
 		//element.ChildrenElements[""AddAttributeValue""]
 	Else
 		");
-            Write(writer, ObjectNames.ProcedureFullName(element));
+            Write(writer, ObjectNames.ProcedureFullName(element.ChildrenElements["AddAttributeString"]));
             Write(writer, ".Call(");
             Write(writer, GlobalOAV.ParmTrnKeysAsVariables(attributeSourceTable));
             Write(writer, " ");
